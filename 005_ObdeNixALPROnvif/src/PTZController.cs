@@ -90,11 +90,15 @@ namespace ObdeNix.ALPR.Onvif
                 _mediaClient.ClientCredentials.HttpDigest.AllowedImpersonationLevel = System.Security.Principal.TokenImpersonationLevel.Impersonation;
                 _mediaClient.ClientCredentials.HttpDigest.ClientCredential.UserName = userName;
                 _mediaClient.ClientCredentials.HttpDigest.ClientCredential.Password = password;
+                _mediaClient.ClientCredentials.UserName.UserName = userName;
+                _mediaClient.ClientCredentials.UserName.Password = password;
 
                 PtzClient = new OnvifPTZService.PTZClient(customBinding, new EndpointAddress("http://" + cameraAddress + "/onvif/ptz_service"));
                 PtzClient.ClientCredentials.HttpDigest.AllowedImpersonationLevel = System.Security.Principal.TokenImpersonationLevel.Impersonation;
                 PtzClient.ClientCredentials.HttpDigest.ClientCredential.UserName = userName;
                 PtzClient.ClientCredentials.HttpDigest.ClientCredential.Password = password;
+                PtzClient.ClientCredentials.UserName.UserName = userName;
+                PtzClient.ClientCredentials.UserName.Password = password;
 
                 var Profiles = _mediaClient.GetProfiles();
                 string tmpStr = null;
