@@ -26,8 +26,8 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
         private bool _isCheckUpdateByUser;
         private bool _isSendCamInfo;
 
-        private const string UpdaterUrl = "http://updates.example:19177/api/app/updater";
-        private const string SetAppInfoUrl = "http://updates.example:19177/api/app/info";
+        private readonly string UpdaterUrl = AppSettingViewModel.Instance.Setting.UpdateServerUrl + "/api/app/updater";
+        private readonly string SetAppInfoUrl = AppSettingViewModel.Instance.Setting.UpdateServerUrl + "/api/app/info";
                                                                   
         private MainForm _mainForm;
         public string CurrentVersion

@@ -30,11 +30,11 @@ namespace ALPR.Tests
 
         /// <summary>
         /// The "caption: text" of each message box that the action shows; each is closed as a
-        /// user would close it.
+        /// user would close it; added to shown as they come, when it is given.
         /// </summary>
-        public static List<string> MessageBoxes(Action action)
+        public static List<string> MessageBoxes(Action action, List<string> shown = null)
         {
-            var shown = new List<string>();
+            shown = shown ?? new List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
@@ -43,7 +43,7 @@ namespace ALPR.Tests
                     if (form.GetType().Name == "MessageBoxForm")
                     {
                         var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                        shown.Add(form.Text + ": " + text);
+                        lock (shown) shown.Add(form.Text + ": " + text);
                         form.Close();
                     }
                 }
