@@ -23,7 +23,7 @@ namespace ObdeNix.ALPR.UserControls.Base
 
         public static string GetAppTitle(bool withVersion)
         {
-            return withVersion ? AppTitle + " " + Assembly.GetEntryAssembly()?.GetName().Version : AppTitle + " ";
+            return withVersion ? AppTitle + " " + Assembly.GetEntryAssembly()?.GetName().Version : AppTitle;
         }
 
         public static void WriteLog(Exception exception)
