@@ -11,6 +11,7 @@ namespace ObdeNix.ALPR.UserControls.Base
     {
         private const string AppTitle = "ObdeNix ALPR Interface";
         private const string SupervisorAppName = "ObdeNix.ALPR.Supervisor";
+        private static readonly object LogLock = new object();
 
         /// <summary>
         /// This installation's licence; nothing here loads one, so it is an empty info.
@@ -38,7 +39,7 @@ namespace ObdeNix.ALPR.UserControls.Base
         {
             var line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + text;
             Console.WriteLine(line);
-            lock (AppTitle)
+            lock (LogLock)
             {
                 File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log.txt"), line + Environment.NewLine);
             }
