@@ -158,8 +158,8 @@ namespace Japanese.ALPR.Server
 
         private void StopWebServer()
         {
-            // Null here if Load failed before StartWebServer ran.
-            _myWebServer.Stop();
+            // Null here if Load failed before StartWebServer ran, so there is nothing to stop.
+            _myWebServer?.Stop();
         }
 
         private void testButton_Click(object sender, EventArgs e)

@@ -194,6 +194,28 @@ namespace ALPR.Tests
         }
 
         [Fact]
+        public void Closing_AfterAFailedStartShowsTheErrorAndDoesNotThrow()
+        {
+            var running = Japanese.ALPR.Server.Base.Global.mainForm;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    var form = new MainForm();
+                    var shown = Ui.MessageBoxes(() => typeof(Form).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty }));
+                    Assert.Equal(new[] { ": " + new AxHost.InvalidActiveXStateException("InitializeLib", AxHost.ActiveXInvokeKind.MethodInvoke).Message }, shown);
+
+                    typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                    form.Dispose();
+                });
+            }
+            finally
+            {
+                Japanese.ALPR.Server.Base.Global.mainForm = running;
+            }
+        }
+
+        [Fact]
         public void Result_MapsNumberDataInReadingOrder()
         {
             var data = new NNumberData

@@ -36,6 +36,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
 
             if (_axRenbedorAlpr.vGetEngineParam(ptnParam.ToInt32()) != (int)Const.NALPR_SUCCESS)
             {
+                Marshal.FreeHGlobal(ptnParam);
                 throw new Exception("Get NEngineParam Fail");
             }
 
@@ -46,6 +47,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
 
             if (_axRenbedorAlpr.vSetEngineParam(ptnParam.ToInt32()) != (int)Const.NALPR_SUCCESS)
             {
+                Marshal.FreeHGlobal(ptnParam);
                 return;
             }
             Marshal.FreeHGlobal(ptnParam);
@@ -161,6 +163,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
 
             if (_axRenbedorAlpr.vGetNumberData(ptrNumData.ToInt32()) != (int)Const.NALPR_SUCCESS)
             {
+                Marshal.FreeHGlobal(ptrNumData);
                 throw new Exception("vGetNumberData fail!");
             }
 

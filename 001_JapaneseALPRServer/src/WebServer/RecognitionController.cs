@@ -12,11 +12,12 @@ using Japanese.ALPR.Server.AxRenbedorAlpr;
 namespace Japanese.ALPR.Server.WebServer
 {
     /// <summary>
-    /// A single instance is shared by all request threads, so one lock covers every request.
+    /// A single instance, made before any request, is shared by all request threads, so one lock
+    /// covers every request.
     /// </summary>
     public class RecognitionController : BaseController
     {
-        private static RecognitionController _instance;
+        private static RecognitionController _instance = new RecognitionController();
 
         private object _lockCS = new object();
 
