@@ -249,9 +249,11 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
         {
             try
             {
-                PerformanceCounter ramCounter = new PerformanceCounter("Memory", "Available Bytes");
-                var ram = ((long)ramCounter.NextValue()).ToString();
-                return $"&ram={ram}";
+                using (PerformanceCounter ramCounter = new PerformanceCounter("Memory", "Available Bytes"))
+                {
+                    var ram = ((long)ramCounter.NextValue()).ToString();
+                    return $"&ram={ram}";
+                }
             }
             catch(Exception ex)
             {
@@ -412,6 +414,10 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
                     AppSettingViewModel.Instance.SaveSettingForce();
 
                     Application.Exit();
+                }
+                else
+                {
+                    Global.StartSupervisorApp(Global.GetAppTitle(false));
                 }
             }
             catch (Exception ex)

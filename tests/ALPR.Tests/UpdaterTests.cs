@@ -181,6 +181,21 @@ namespace ALPR.Tests
         }
 
         [Fact]
+        public void NewerMandatoryVersion_WhoseDownloadFails_StartsTheSupervisorAgain()
+        {
+            var log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log.txt");
+            var logged = File.Exists(log) ? File.ReadAllText(log).Length : 0;
+            _server.Version = "9.2.0.0";
+            _server.Mandatory = true;
+
+            StartRegistered();
+
+            WaitFor(() => File.Exists(log) && File.ReadAllText(log).Substring(logged).Contains("ObdeNix.ALPR.Supervisor is not installed"));
+            Assert.Single(Requests("GET /download/update.zip"));
+            Assert.True(_uiThread.IsAlive);
+        }
+
+        [Fact]
         public void NewerVersion_NotMandatory_OnlyWhenTheUserAsksFromTheWindow()
         {
             File.WriteAllText(_server.File = Path.Combine(Path.GetTempPath(), "ALPRInterface-9.1.zip"), "update");
