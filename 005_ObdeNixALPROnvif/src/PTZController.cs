@@ -103,6 +103,7 @@ namespace ObdeNix.ALPR.Onvif
                 var Profiles = _mediaClient.GetProfiles();
                 string tmpStr = null;
                 var i = 0;
+                var j = 0;
                 foreach (var profile in Profiles)
                 {
                     var streamSetup = new OnvifMedia10.StreamSetup();
@@ -111,7 +112,6 @@ namespace ObdeNix.ALPR.Onvif
                     streamSetup.Transport.Protocol = OnvifMedia10.TransportProtocol.UDP;
                     var uri = _mediaClient.GetStreamUri(streamSetup, profile.token);
 
-                    var j = 0;
                     tmpStr += "Index " + i.ToString() + " channel index " + j.ToString() + "\n";
 
                     if (profile.VideoEncoderConfiguration != null)
@@ -126,9 +126,8 @@ namespace ObdeNix.ALPR.Onvif
                     if (profile.PTZConfiguration != null)
                     {
                         tmpStr += profile.PTZConfiguration.Name + "\n";
-                        // j is always 0 here, so only a camIndex of 0 can ever select a profile.
-                        // With any other value, Initialised stays false and Initialise returns
-                        // false.
+                        // j counts the profiles with a PTZ configuration, so camIndex picks the
+                        // camIndex-th of them.
                         if (camIndex == j) // index==cameraindex
                         {
                             this.PTZParam.Profile = profile;
@@ -141,13 +140,13 @@ namespace ObdeNix.ALPR.Onvif
                             this.PTZParam.Velocity.PanTilt.x = 0;
                             this.PTZParam.Velocity.PanTilt.y = 0;
                             // This assumes the camera reports at least one continuous pan-tilt
-                            // space and one continuous zoom space. If it reports none, the
-                            // indexing throws, the exception goes to ErrorMessage, and Initialise
-                            // returns false.
+                            // space. If it reports none, the indexing throws, the exception goes
+                            // to ErrorMessage, and Initialise returns false. A camera without zoom
+                            // leaves the zoom space null.
                             this.PTZParam.Velocity.PanTilt.space = this.PTZParam.Options.Spaces.ContinuousPanTiltVelocitySpace[0].URI;
                             this.PTZParam.Velocity.Zoom = new OnvifPTZService.Vector1D();
                             this.PTZParam.Velocity.Zoom.x = 0;
-                            this.PTZParam.Velocity.Zoom.space = this.PTZParam.Options.Spaces.ContinuousZoomVelocitySpace[0].URI;
+                            this.PTZParam.Velocity.Zoom.space = this.PTZParam.Options.Spaces.ContinuousZoomVelocitySpace?[0].URI;
 
                             this.PTZParam.AbsVelocity = new OnvifPTZService.PTZSpeed();
                             this.PTZParam.AbsVelocity.PanTilt = new OnvifPTZService.Vector2D();
@@ -186,7 +185,11 @@ namespace ObdeNix.ALPR.Onvif
                             this.PTZParam.Vector.PanTilt = new OnvifPTZService.Vector2D();
                             this.PTZParam.Vector.PanTilt.x = 0;
                             this.PTZParam.Vector.PanTilt.y = 0;
-                            this.PTZParam.Vector.PanTilt.space = this.PTZParam.Options.Spaces.ContinuousPanTiltVelocitySpace[0].URI;
+                            // The step takes the space chosen above for relative mode (the
+                            // translation space when the camera has one), and the velocity keeps
+                            // the continuous velocity space.
+                            this.PTZParam.Vector.PanTilt.space = this.PTZParam.Velocity.PanTilt.space;
+                            this.PTZParam.Velocity.PanTilt.space = this.PTZParam.Options.Spaces.ContinuousPanTiltVelocitySpace[0].URI;
 
                             this.PTZParam.AbsVector = new OnvifPTZService.PTZVector();
                             this.PTZParam.AbsVector.PanTilt = new OnvifPTZService.Vector2D();
@@ -220,16 +223,18 @@ namespace ObdeNix.ALPR.Onvif
                             // used.
                             break;
                         }
+                        j++;
                     }
 
                     tmpStr += "---------------------------------\n";
                     i++;
                 }
 
-                // The timer is created on every successful Initialise when Relative is true.
-                // Calling Initialise again leaves the earlier timer and its handler in place.
+                // The timer is created on every successful Initialise when Relative is true;
+                // calling Initialise again disposes the earlier one.
                 if (Relative)
                 {
+                    _timer?.Dispose();
                     _timer = new Timer(TimerInterval);
 
                     _timer.Elapsed += Timer_Elapsed;
@@ -286,7 +291,7 @@ namespace ObdeNix.ALPR.Onvif
         }
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            Move();
+            lock (PtzLock) Move();
         }
         
         public void ZoomIn()
@@ -546,6 +551,7 @@ namespace ObdeNix.ALPR.Onvif
                 MDirection = Direction.None;
                 PtzClient.Stop(this.PTZParam.Profile.token, true, true);
                 PtzClient.Close();
+                _mediaClient.Close();
                 Initialised = false;
             }
         }
@@ -631,8 +637,7 @@ namespace ObdeNix.ALPR.Onvif
                     break;
                 case Direction.None:
                 default:
-                    // With no direction set, no move is sent, but the timer is still re-enabled
-                    // below, so ticks keep arriving and do nothing.
+                    // With no direction set, no move is sent and the timer is left disabled below.
                     loop = false;
                     break;
             }
@@ -646,10 +651,10 @@ namespace ObdeNix.ALPR.Onvif
                 // the velocity, sets the direction.
                 PtzClient.RelativeMove(this.PTZParam.Profile.token, this.PTZParam.Vector, this.PTZParam.Velocity);
             }
-            // Re-enabling the timer after every call is what keeps a relative move repeating every
+            // Re-enabling the timer after every step is what keeps a relative move repeating every
             // TimerInterval milliseconds until Stop or Close clears MDirection and disables it.
             // The timer is only created in Initialise when Relative is true.
-            _timer.Enabled = true;
+            _timer.Enabled = loop;
         }
 
         private float _panDistance = 0; //镜头每次移动的距离
@@ -689,8 +694,8 @@ namespace ObdeNix.ALPR.Onvif
                         this.PTZParam.AbsVector.PanTilt.y = this.PTZParam.AbsVector.PanTilt.y > 1 ? 1.0f : this.PTZParam.AbsVector.PanTilt.y;
                         this.PTZParam.AbsVector.PanTilt.y = this.PTZParam.AbsVector.PanTilt.y < -1 ? -1.0f : this.PTZParam.AbsVector.PanTilt.y;
 
-                        // A ZoomFactor of -1 means keep the current zoom. Only the upper limit of
-                        // 1 is clamped here, so a result below 0 is sent as it is.
+                        // A ZoomFactor of -1 means keep the current zoom. Otherwise the result is
+                        // clamped to the 0..1 absolute zoom range.
                         if (ptz.ZoomFactor != -1.0f)
                         {
                             // This inverts the interpolation above: it finds the zoom at which the
@@ -698,6 +703,7 @@ namespace ObdeNix.ALPR.Onvif
                             // ZoomDelta.
                             this.PTZParam.AbsVector.Zoom.x = (ptz.ZoomFactor * hfov - ptz.PTZFov.HFovW) / (ptz.PTZFov.HFovT - ptz.PTZFov.HFovW) + ptz.ZoomDelta;
                             this.PTZParam.AbsVector.Zoom.x = this.PTZParam.AbsVector.Zoom.x > 1.0f ? 1.0f : this.PTZParam.AbsVector.Zoom.x;
+                            this.PTZParam.AbsVector.Zoom.x = this.PTZParam.AbsVector.Zoom.x < 0.0f ? 0.0f : this.PTZParam.AbsVector.Zoom.x;
                         }
                         else
                         {
@@ -773,13 +779,12 @@ namespace ObdeNix.ALPR.Onvif
             {
                 this.PTZParam.Presets = new List<OnvifPTZService.PTZPreset>();
             }
-            // The cached preset records Vector, the last relative step, not the actual camera
-            // position.
+            // The cached preset records the camera's position.
             this.PTZParam.Presets.Add(new OnvifPTZService.PTZPreset
             {
                 Name = presetName,
                 token = presetToken,
-                PTZPosition = this.PTZParam.Vector
+                PTZPosition = PtzClient.GetStatus(this.PTZParam.Profile.token).Position
             });
 
             return true;
@@ -800,6 +805,7 @@ namespace ObdeNix.ALPR.Onvif
         }
 
         Models.TimerEx _viewTimer = new Models.TimerEx();
+        ElapsedEventHandler _viewTimerElapsed;
 
         public void PTZProcess(PTZ_ENUM ptzMode, Models.PtzCamera ptz = null)
         {
@@ -878,10 +884,10 @@ namespace ObdeNix.ALPR.Onvif
 
                     var dt = _viewTimer.TimeFire;
 
-                    // A new handler is added on every call and none is removed. Each handler
-                    // captures the TimeFire of its own call, which MyElapsedMethod is handed with
-                    // each firing.
-                    _viewTimer.Elapsed += (sender, e) =>
+                    // Each call replaces the handler of the call before. The handler captures the
+                    // TimeFire of its own call, which MyElapsedMethod is handed with each firing.
+                    _viewTimer.Elapsed -= _viewTimerElapsed;
+                    _viewTimerElapsed = (sender, e) =>
                        _viewTimer.MyElapsedMethod(
                            sender,
                            e,
@@ -892,6 +898,7 @@ namespace ObdeNix.ALPR.Onvif
                                Stop();
                            }
                        );
+                    _viewTimer.Elapsed += _viewTimerElapsed;
 
                     _viewTimer.Enabled = true;
                 }

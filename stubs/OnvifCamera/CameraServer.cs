@@ -2,7 +2,8 @@
 // media (ver10) and PTZ (ver20) calls that ObdeNix.ALPR.Onvif makes, with HTTP Digest
 // authentication for the user name and password it was started with. It keeps pan, tilt and zoom
 // (continuous moves change them until Stop or their timeout), the home position and the presets,
-// and prints each command it gets.
+// refuses a translation outside its translation space and a position outside its ranges, and
+// prints each command it gets.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -232,7 +233,7 @@ namespace OnvifCamera
             switch (op)
             {
                 case "GetProfiles":
-                    return new XElement(ns + "GetProfilesResponse", Profile(ns, "profile_sub", "SubStream", 640, 360, false), Profile(ns, "profile_main", "MainStream", 1920, 1080, true));
+                    return new XElement(ns + "GetProfilesResponse", Profile(ns, "profile_sub", "SubStream", 640, 360, false), Profile(ns, "profile_main", "MainStream", 1920, 1080, true), Profile(ns, "profile_third", "ThirdStream", 1280, 720, true));
                 case "GetStreamUri":
                     return new XElement(ns + "GetStreamUriResponse", new XElement(ns + "MediaUri",
                         new XElement(TtNs + "Uri", "rtsp://127.0.0.1:554/" + value("ProfileToken")),
@@ -263,13 +264,22 @@ namespace OnvifCamera
                     if (value("Zoom") != "false") { _velocity[2] = 0; }
                     break;
                 case "RelativeMove":
+                    var space = (string)request.Element(ns + "Translation")?.Element(TtNs + "PanTilt")?.Attribute("space");
+                    if (space != null && space != PanTiltGeneric + "TranslationGenericSpace")
+                    {
+                        return Fault("Space not supported for a translation: " + space);
+                    }
                     var step = Read(request.Element(ns + "Translation"), new float[3]);
                     for (var i = 0; i < 3; i++) _position[i] += step[i];
                     Clamp(_position);
                     break;
                 case "AbsoluteMove":
-                    _position = Read(request.Element(ns + "Position"), (float[])_position.Clone());
-                    Clamp(_position);
+                    var target = Read(request.Element(ns + "Position"), (float[])_position.Clone());
+                    if (target[0] < -1 || target[0] > 1 || target[1] < -1 || target[1] > 1 || target[2] < 0 || target[2] > 1)
+                    {
+                        return Fault("Position out of range");
+                    }
+                    _position = target;
                     break;
                 case "GotoHomePosition":
                     _position = (float[])_home.Clone();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using ObdeNix.ALPR.Onvif;
 using ObdeNix.ALPR.Onvif.Models;
@@ -66,6 +67,10 @@ namespace ALPR.Tests
             Assert.Equal("PT5S", controller.PTZParam.DefaultPTZTimeout);
             Assert.Equal(1f, controller.PTZParam.Options.Spaces.ContinuousPanTiltVelocitySpace[0].XRange.Max);
             Assert.Empty(controller.PTZParam.Presets);
+
+            var second = new PTZController();
+            Assert.True(second.Initialise("127.0.0.1:" + _port, "admin", "secret", 1), second.ErrorMessage);
+            Assert.Equal("profile_third", second.PTZParam.Profile.token);
         }
 
         [Fact]
@@ -147,6 +152,10 @@ namespace ALPR.Tests
 
             controller.PTZProcess(PTZ_ENUM.ABSOLUTE_MOVE, new PtzCamera { PanFactor = 10f, TiltFactor = -20f, ZoomFactor = -1f });
             AssertPosition(1f, -1f, 0.556f);
+
+            // zoom: (4 * 30 - 60) / (6 - 60) = -1.111, below the range, so the widest zoom.
+            controller.PTZProcess(PTZ_ENUM.ABSOLUTE_MOVE, new PtzCamera { ZoomFactor = 4f });
+            AssertPosition(1f, -1f, 0f);
         }
 
         [Fact]
@@ -201,6 +210,9 @@ namespace ALPR.Tests
             controller.PTZProcess(PTZ_ENUM.LEFT);
             Thread.Sleep(2000);
             controller.PTZProcess(PTZ_ENUM.CONTINUE);
+            var viewTimer = Ui.Field<TimerEx>(controller, "_viewTimer");
+            var handlers = (System.Timers.ElapsedEventHandler)typeof(System.Timers.Timer).GetField("onIntervalElapsed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewTimer);
+            Assert.Single(handlers.GetInvocationList());
 
             Thread.Sleep(4000);
             Assert.Empty(Commands("Stop"));
