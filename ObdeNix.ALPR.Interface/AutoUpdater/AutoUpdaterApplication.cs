@@ -1,4 +1,5 @@
 using AutoUpdaterDotNET;
+using Newtonsoft.Json;
 using ObdeNix.ALPR.UserControls.Base;
 using ObdeNix.ALPR.UserControls.CustomControls.FormControls;
 using ObdeNix.ALPR.UserControls.Services;
@@ -198,7 +199,7 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
                         ip = cam.IpDomain
                     });
                 }
-                return JsonConvert2.SerializeObject(cameras);
+                return JsonConvert.SerializeObject(cameras);
             }
             catch (Exception ex)
             {
@@ -324,7 +325,7 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
             {
                 return;
             }
-            dynamic appInfo = JsonConvert2.DeserializeObject3(args.RemoteData);
+            dynamic appInfo = JsonConvert.DeserializeObject(args.RemoteData);
 
             if (appInfo == null)
             {

@@ -4,8 +4,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using ObdeNix.Common.Base;
-using ObdeNix.Common.Helpers;
 
 namespace ObdeNix.Common.Controllers
 {
@@ -26,7 +26,7 @@ namespace ObdeNix.Common.Controllers
                         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                     }
 
-                    var content = new StringContent(JsonConvert2.SerializeObject(body), Encoding.UTF8, "application/json");
+                    var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
                     using (var response = await client.PostAsync(url, content).ConfigureAwait(false))
                     {
                         return response.StatusCode == HttpStatusCode.OK ? RESULT_ENUM.SUCCESS : RESULT_ENUM.FAIL;
