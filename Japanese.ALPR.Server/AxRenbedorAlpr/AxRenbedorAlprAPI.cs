@@ -20,7 +20,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
         {
             this._axRenbedorAlpr = axRenbedorAlpr;
 
-            if (axRenbedorAlpr.InitializeLib() != (int)AxRenbedorAlpr.Const.NALPR_SUCCESS)
+            if (axRenbedorAlpr.InitializeLib() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("Initialize AxAxRenbedorAlpr Lib Fail!");
             }
@@ -34,7 +34,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
             // in a 32-bit process.
             IntPtr ptnParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NEngineParam)));
 
-            if (_axRenbedorAlpr.vGetEngineParam(ptnParam.ToInt32()) != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.vGetEngineParam(ptnParam.ToInt32()) != Const.NALPR_SUCCESS)
             {
                 Marshal.FreeHGlobal(ptnParam);
                 throw new Exception("Get NEngineParam Fail");
@@ -45,7 +45,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
 
             Marshal.StructureToPtr(_nEngineParam, ptnParam, false);
 
-            if (_axRenbedorAlpr.vSetEngineParam(ptnParam.ToInt32()) != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.vSetEngineParam(ptnParam.ToInt32()) != Const.NALPR_SUCCESS)
             {
                 Marshal.FreeHGlobal(ptnParam);
                 return;
@@ -59,7 +59,7 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
             // thrown again.
             try
             {
-                if (_axRenbedorAlpr.LoadImageFromFile(fileName) != (int)Const.NALPR_SUCCESS)
+                if (_axRenbedorAlpr.LoadImageFromFile(fileName) != Const.NALPR_SUCCESS)
                 {
                     throw new Exception("LoadImageFromFile fail");
                 }
@@ -126,27 +126,27 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
             int width = 0;
             int height = 0;
 
-            if (_axRenbedorAlpr.GetLoadImageSize(ref width, ref height) != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.GetLoadImageSize(ref width, ref height) != Const.NALPR_SUCCESS)
             {
                 throw new Exception("GetLoadImageSize fail");
             }
 
-            if (_axRenbedorAlpr.ResetROI() != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.ResetROI() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("ResetROI fail");
             }
 
-            if (_axRenbedorAlpr.DrawImage() != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.DrawImage() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("DrawImage fail");
             }
 
-            if (_axRenbedorAlpr.CreateImageForProcessing() != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.CreateImageForProcessing() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("CreateImageForProcessing fail");
             }
 
-            if (_axRenbedorAlpr.DetectNumberPlate() != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.DetectNumberPlate() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("Not found number plate");
             }
@@ -154,14 +154,14 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
 
         private LicensePlateRecognitionResult ClassifyNumberPlate()
         {
-            if (_axRenbedorAlpr.ClassifyNumberPlate() != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.ClassifyNumberPlate() != Const.NALPR_SUCCESS)
             {
                 throw new Exception("ClassifyNumberPlate fail");
             }
 
             IntPtr ptrNumData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NNumberData)));
 
-            if (_axRenbedorAlpr.vGetNumberData(ptrNumData.ToInt32()) != (int)Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.vGetNumberData(ptrNumData.ToInt32()) != Const.NALPR_SUCCESS)
             {
                 Marshal.FreeHGlobal(ptrNumData);
                 throw new Exception("vGetNumberData fail!");

@@ -74,7 +74,7 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
                     object request = new
                     {
                         machine_name = Environment.MachineName,
-                        app_type = 1,
+                        app_type = (int)APP_TYPE_ENUM.ALPR,
                         id = clientId,
                         hardware_key = Global.LicenseKeyInfo.WinUUID,
                         app_version = _currentVersion,
@@ -141,10 +141,9 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
             {
                 this._isCheckUpdateByUser = !isCallByAuto;
                 var clientId = AppSettingViewModel.Instance.GetClientId();
-                int appTypeId = 1;
                 var mem = GetMemoryInfo();
                 var camInfo = GetLostConnectCameras();
-                var url = $"{UpdaterUrl}?id={clientId}&app_type={appTypeId}&anydesk={GetAnydeskId()}{mem}{camInfo}";
+                var url = $"{UpdaterUrl}?id={clientId}&app_type={(int)APP_TYPE_ENUM.ALPR}&anydesk={GetAnydeskId()}{mem}{camInfo}";
                 AutoUpdaterDotNET.AutoUpdater.Start(url);
                 
             }
