@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Reactive;
 using System.ServiceModel;
@@ -116,8 +115,7 @@ namespace ObdeNix.ALPR.Onvif
 
                     if (profile.VideoEncoderConfiguration != null)
                     {
-                        var videoResolution = new Size(profile.VideoEncoderConfiguration.Resolution.Width, profile.VideoEncoderConfiguration.Resolution.Height);
-                        tmpStr += string.Format("Resolution: {0}x{1}", videoResolution.Width, videoResolution.Height) + "\n";
+                        tmpStr += string.Format("Resolution: {0}x{1}", profile.VideoEncoderConfiguration.Resolution.Width, profile.VideoEncoderConfiguration.Resolution.Height) + "\n";
                     }
 
                     tmpStr += profile.Name.ToString() + "\n";
@@ -131,8 +129,7 @@ namespace ObdeNix.ALPR.Onvif
                         if (camIndex == j) // index==cameraindex
                         {
                             this.PTZParam.Profile = profile;
-                            var config = profile.PTZConfiguration;
-                            this.PTZParam.DefaultPTZTimeout = config.DefaultPTZTimeout;
+                            this.PTZParam.DefaultPTZTimeout = profile.PTZConfiguration.DefaultPTZTimeout;
                             this.PTZParam.Options = PtzClient.GetConfigurationOptions(profile.PTZConfiguration.token);
 
                             this.PTZParam.Velocity = new OnvifPTZService.PTZSpeed();
@@ -752,7 +749,6 @@ namespace ObdeNix.ALPR.Onvif
 
         private string GetPresetTokenFromName(string presetName)
         {
-            var presetToken = (string)null;
             if (this.PTZParam.Presets != null && this.PTZParam.Presets.Count > 0)
             {
                 for (var i = 0; i < this.PTZParam.Presets.Count; i++)
@@ -764,7 +760,7 @@ namespace ObdeNix.ALPR.Onvif
                 }
             }
 
-            return presetToken;
+            return null;
         }
 
         public bool SetPreset(string presetName)

@@ -251,8 +251,7 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
             {
                 using (PerformanceCounter ramCounter = new PerformanceCounter("Memory", "Available Bytes"))
                 {
-                    var ram = ((long)ramCounter.NextValue()).ToString();
-                    return $"&ram={ram}";
+                    return $"&ram={(long)ramCounter.NextValue()}";
                 }
             }
             catch(Exception ex)
@@ -344,9 +343,7 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
             }
             if (appInfo.width != null && (appInfo.height != null))
             {
-                var width = appInfo.width;
-                var height = appInfo.height;
-                if (int.TryParse((string)width.ToString(), out int w) && int.TryParse((string)height.ToString(), out int h))
+                if (int.TryParse((string)appInfo.width.ToString(), out int w) && int.TryParse((string)appInfo.height.ToString(), out int h))
                 {
                     CameraSettingViewModel.Instance.UpdateCameraViewSize(w, h);
                 }
