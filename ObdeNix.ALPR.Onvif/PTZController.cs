@@ -99,11 +99,11 @@ namespace ObdeNix.ALPR.Onvif
                 PtzClient.ClientCredentials.UserName.UserName = userName;
                 PtzClient.ClientCredentials.UserName.Password = password;
 
-                var Profiles = _mediaClient.GetProfiles();
+                var profiles = _mediaClient.GetProfiles();
                 string tmpStr = null;
                 var i = 0;
                 var j = 0;
-                foreach (var profile in Profiles)
+                foreach (var profile in profiles)
                 {
                     var streamSetup = new OnvifMedia10.StreamSetup();
                     streamSetup.Stream = OnvifMedia10.StreamType.RTPUnicast;
@@ -676,14 +676,14 @@ namespace ObdeNix.ALPR.Onvif
                         // range. The span of 2 is divided by the total pan range in the same units
                         // as the field of view, so PanFactor is measured in fields of view.
                         var panupFactor = (hfov * 2.0f) / ptz.PTZFov.HRange;
-                        var tiltupFacter = (vfov * 2.0f) / ptz.PTZFov.VRange;
+                        var tiltupFactor = (vfov * 2.0f) / ptz.PTZFov.VRange;
 
                         this.PTZParam.AbsVelocity.PanTilt.x = ptz.PanSpeed;
                         this.PTZParam.AbsVelocity.PanTilt.y = ptz.TiltSpeed;
                         this.PTZParam.AbsVelocity.Zoom.x = ptz.ZoomSpeed;
 
                         this.PTZParam.AbsVector.PanTilt.x = ptz.PanFactor * panupFactor + ptzStatus.Position.PanTilt.x + ptz.PanDelta;
-                        this.PTZParam.AbsVector.PanTilt.y = ptz.TiltFactor * tiltupFacter + ptzStatus.Position.PanTilt.y + ptz.TiltDelta;
+                        this.PTZParam.AbsVector.PanTilt.y = ptz.TiltFactor * tiltupFactor + ptzStatus.Position.PanTilt.y + ptz.TiltDelta;
 
                         // These lines clamp the target to the -1..1 absolute pan-tilt range.
                         this.PTZParam.AbsVector.PanTilt.x = this.PTZParam.AbsVector.PanTilt.x > 1 ? 1.0f : this.PTZParam.AbsVector.PanTilt.x;

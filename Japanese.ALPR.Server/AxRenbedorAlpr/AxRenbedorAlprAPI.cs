@@ -32,25 +32,25 @@ namespace Japanese.ALPR.Server.AxRenbedorAlpr
         {
             // The buffer address is passed to the control as a 32-bit integer, so this holds only
             // in a 32-bit process.
-            IntPtr ptnParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NEngineParam)));
+            IntPtr ptrParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NEngineParam)));
 
-            if (_axRenbedorAlpr.vGetEngineParam(ptnParam.ToInt32()) != Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.vGetEngineParam(ptrParam.ToInt32()) != Const.NALPR_SUCCESS)
             {
-                Marshal.FreeHGlobal(ptnParam);
+                Marshal.FreeHGlobal(ptrParam);
                 throw new Exception("Get NEngineParam Fail");
             }
 
             // The parameters are read, then written back unchanged.
-            _nEngineParam = (NEngineParam)Marshal.PtrToStructure(ptnParam, typeof(NEngineParam));
+            _nEngineParam = (NEngineParam)Marshal.PtrToStructure(ptrParam, typeof(NEngineParam));
 
-            Marshal.StructureToPtr(_nEngineParam, ptnParam, false);
+            Marshal.StructureToPtr(_nEngineParam, ptrParam, false);
 
-            if (_axRenbedorAlpr.vSetEngineParam(ptnParam.ToInt32()) != Const.NALPR_SUCCESS)
+            if (_axRenbedorAlpr.vSetEngineParam(ptrParam.ToInt32()) != Const.NALPR_SUCCESS)
             {
-                Marshal.FreeHGlobal(ptnParam);
+                Marshal.FreeHGlobal(ptrParam);
                 return;
             }
-            Marshal.FreeHGlobal(ptnParam);
+            Marshal.FreeHGlobal(ptrParam);
         }
 
         public LicensePlateRecognitionResult Recognition(string fileName)

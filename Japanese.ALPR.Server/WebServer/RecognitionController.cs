@@ -56,9 +56,9 @@ namespace Japanese.ALPR.Server.WebServer
                     var fileName = "ja.recognition.jpg";
 
                     // imgData is turned into bytes with Encoding.Unicode, two bytes per character.
-                    byte[] data_ = data.ContainsKey("base64Data") ? Convert.FromBase64String(data["base64Data"]) : Encoding.Unicode.GetBytes(data["imgData"]);
+                    byte[] imageBytes = data.ContainsKey("base64Data") ? Convert.FromBase64String(data["base64Data"]) : Encoding.Unicode.GetBytes(data["imgData"]);
 
-                    using (var ms = new MemoryStream(data_, 0, data_.Length))
+                    using (var ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
                     {
                         using (var img = Image.FromStream(ms))
                         {

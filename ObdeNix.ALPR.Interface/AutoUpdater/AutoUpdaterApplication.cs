@@ -297,12 +297,9 @@ namespace ObdeNix.ALPR.Interface.AutoUpdater
                 {
                     while ((line = sr.ReadLine()) != null)
                     {
-                        if (line != null)
+                        if (line.StartsWith("ad.anynet.id="))
                         {
-                            if (line.StartsWith("ad.anynet.id="))
-                            {
-                                anydeskId = line.Replace("ad.anynet.id=", "").Replace("-", "");
-                            }
+                            anydeskId = line.Replace("ad.anynet.id=", "").Replace("-", "");
                         }
                     }
                     sr.Close();
